@@ -85,7 +85,7 @@ namespace Acme.EFExample
 
         public string GetURL()
         {
-            string url = "";
+            string url = ToString();
 
             return url;
         }

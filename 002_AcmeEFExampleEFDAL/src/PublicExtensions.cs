@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Linq;
-using Widgetsphere.EFCore.Enums;
 using Widgetsphere.EFCore.DataAccess;
 using Acme.EFExample.EFDAL.Entity;
 

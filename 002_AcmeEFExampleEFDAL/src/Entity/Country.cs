@@ -18,7 +18,6 @@ namespace Acme.EFExample.EFDAL.Entity
 	using Widgetsphere.EFCore.Attributes;
 	using Widgetsphere.EFCore.DataAccess;
 	using Widgetsphere.EFCore.EventArgs;
-	using Widgetsphere.EFCore.Exceptions;
 	using System.Data.Objects;
 	using System.Data.Objects.DataClasses;
 	
@@ -540,7 +539,7 @@ namespace Acme.EFExample.EFDAL.Entity
 
 		ICollection<Acme.EFExample.EFDAL.Interfaces.Entity.ISystemUser> global::Acme.EFExample.EFDAL.Interfaces.Entity.ICountry.SystemUserList
 		{
-			get { return (ICollection<Acme.EFExample.EFDAL.Interfaces.Entity.ISystemUser>)this.SystemUserList; }
+			get { return (ICollection<Acme.EFExample.EFDAL.Interfaces.Entity.ISystemUser>)(object)this.SystemUserList; }
 		}
 		#endregion
 
@@ -791,7 +790,7 @@ namespace Acme.EFExample.EFDAL.Entity
 			// name "Country" and GetDatabaseFieldName to turn the selected property into a column
 			// name. The overload is chosen by the type the select expression returns, so selecting
 			// Name binds to the string version.
-			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.Entity.CountryQuery,int>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
+			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.CountryQuery,int>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
 		}
 		#endregion
 
@@ -799,7 +798,7 @@ namespace Acme.EFExample.EFDAL.Entity
 		/// <summary>Updates integer data directly in the database</summary>
 		public static int UpdateData(Expression<Func<CountryQuery, Nullable<int>>> select, Expression<Func<CountryQuery, bool>> where, Nullable<int> newValue)
 		{
-			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.Entity.CountryQuery,Nullable<int>>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
+			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.CountryQuery,Nullable<int>>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
 		}
 		#endregion
 		#endregion
@@ -809,7 +808,7 @@ namespace Acme.EFExample.EFDAL.Entity
 		/// <summary>Updates float data directly in the database</summary>
 		public static int UpdateData(Expression<Func<CountryQuery, float>> select, Expression<Func<CountryQuery, bool>> where, float newValue)
 		{
-			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.Entity.CountryQuery,float>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
+			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.CountryQuery,float>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
 		}
 		#endregion
 
@@ -817,7 +816,7 @@ namespace Acme.EFExample.EFDAL.Entity
 		/// <summary>Updates float data directly in the database</summary>
 		public static int UpdateData(Expression<Func<CountryQuery, Nullable<float>>> select, Expression<Func<CountryQuery, bool>> where, Nullable<float> newValue)
 		{
-			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.Entity.CountryQuery,Nullable<float>>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
+			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.CountryQuery,Nullable<float>>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
 		}
 		#endregion
 		#endregion
@@ -827,7 +826,7 @@ namespace Acme.EFExample.EFDAL.Entity
 		/// <summary>Updates decimal data directly in the database</summary>
 		public static int UpdateData(Expression<Func<CountryQuery, decimal>> select, Expression<Func<CountryQuery, bool>> where, decimal newValue)
 		{
-			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.Entity.CountryQuery,decimal>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
+			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.CountryQuery,decimal>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
 		}
 		#endregion
 
@@ -835,7 +834,7 @@ namespace Acme.EFExample.EFDAL.Entity
 		/// <summary>Updates decimal data directly in the database</summary>
 		public static int UpdateData(Expression<Func<CountryQuery, Nullable<decimal>>> select, Expression<Func<CountryQuery, bool>> where, Nullable<decimal> newValue)
 		{
-			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.Entity.CountryQuery,Nullable<decimal>>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
+			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.CountryQuery,Nullable<decimal>>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
 		}
 		#endregion
 		#endregion
@@ -845,7 +844,7 @@ namespace Acme.EFExample.EFDAL.Entity
 		/// <summary>Updates double data directly in the database</summary>
 		public static int UpdateData(Expression<Func<CountryQuery, double>> select, Expression<Func<CountryQuery, bool>> where, double newValue)
 		{
-			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.Entity.CountryQuery,double>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
+			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.CountryQuery,double>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
 		}
 		#endregion
 
@@ -853,7 +852,7 @@ namespace Acme.EFExample.EFDAL.Entity
 		/// <summary>Updates double data directly in the database</summary>
 		public static int UpdateData(Expression<Func<CountryQuery, Nullable<double>>> select, Expression<Func<CountryQuery, bool>> where, Nullable<double> newValue)
 		{
-			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.Entity.CountryQuery,Nullable<double>>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
+			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.CountryQuery,Nullable<double>>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
 		}
 		#endregion
 		#endregion
@@ -863,7 +862,7 @@ namespace Acme.EFExample.EFDAL.Entity
 		/// <summary>Updates short data directly in the database</summary>
 		public static int UpdateData(Expression<Func<CountryQuery, short>> select, Expression<Func<CountryQuery, bool>> where, short newValue)
 		{
-			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.Entity.CountryQuery,short>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
+			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.CountryQuery,short>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
 		}
 		#endregion
 
@@ -871,7 +870,7 @@ namespace Acme.EFExample.EFDAL.Entity
 		/// <summary>Updates short data directly in the database</summary>
 		public static int UpdateData(Expression<Func<CountryQuery, Nullable<short>>> select, Expression<Func<CountryQuery, bool>> where, Nullable<short> newValue)
 		{
-			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.Entity.CountryQuery,Nullable<short>>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
+			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.CountryQuery,Nullable<short>>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
 		}
 		#endregion
 		#endregion
@@ -881,7 +880,7 @@ namespace Acme.EFExample.EFDAL.Entity
 		/// <summary>Updates string data directly in the database</summary>
 		public static int UpdateData(Expression<Func<CountryQuery, string>> select, Expression<Func<CountryQuery, bool>> where, string newValue)
 		{
-			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.Entity.CountryQuery,string>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
+			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.CountryQuery,string>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
 		}
 		#endregion
 		#endregion
@@ -891,7 +890,7 @@ namespace Acme.EFExample.EFDAL.Entity
 		/// <summary>Updates datetime data directly in the database</summary>
 		public static int UpdateData(Expression<Func<CountryQuery, DateTime>> select, Expression<Func<CountryQuery, bool>> where, DateTime newValue)
 		{
-			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.Entity.CountryQuery,DateTime>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
+			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.CountryQuery,DateTime>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
 		}
 		#endregion
 
@@ -899,7 +898,7 @@ namespace Acme.EFExample.EFDAL.Entity
 		/// <summary>Updates datetime data directly in the database</summary>
 		public static int UpdateData(Expression<Func<CountryQuery, Nullable<DateTime>>> select, Expression<Func<CountryQuery, bool>> where, Nullable<DateTime> newValue)
 		{
-			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.Entity.CountryQuery,Nullable<DateTime>>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
+			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.CountryQuery,Nullable<DateTime>>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
 		}
 		#endregion
 		#endregion
@@ -909,7 +908,7 @@ namespace Acme.EFExample.EFDAL.Entity
 		/// <summary>Updates boolean data directly in the database</summary>
 		public static int UpdateData(Expression<Func<CountryQuery, bool>> select, Expression<Func<CountryQuery, bool>> where, bool newValue)
 		{
-			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.Entity.CountryQuery,bool>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
+			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.CountryQuery,bool>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
 		}
 		#endregion
 
@@ -917,7 +916,7 @@ namespace Acme.EFExample.EFDAL.Entity
 		/// <summary>Updates boolean data directly in the database</summary>
 		public static int UpdateData(Expression<Func<CountryQuery, Nullable<bool>>> select, Expression<Func<CountryQuery, bool>> where, Nullable<bool> newValue)
 		{
-			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.Entity.CountryQuery,Nullable<bool>>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
+			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.CountryQuery,Nullable<bool>>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
 		}
 		#endregion
 		#endregion
@@ -927,14 +926,14 @@ namespace Acme.EFExample.EFDAL.Entity
 		/// <summary>Updates guid data directly in the database</summary>
 		public static int UpdateData(Expression<Func<CountryQuery, Guid>> select, Expression<Func<CountryQuery, bool>> where, Guid newValue)
 		{
-			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.Entity.CountryQuery,Guid>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
+			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.CountryQuery,Guid>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
 		}
 		#endregion
 		#region UpdateData(Expression<Func<CountryQuery, Nullable<Guid>>> select, Expression<Func<CountryQuery, bool>> where, Nullable<Guid> newValue)
 		/// <summary>Updates guid data directly in the database</summary>
 		public static int UpdateData(Expression<Func<CountryQuery, Nullable<Guid>>> select, Expression<Func<CountryQuery, bool>> where, Nullable<Guid> newValue)
 		{
-			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.Entity.CountryQuery,Nullable<Guid>>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
+			return BusinessObjectQuery<global::Acme.EFExample.EFDAL.Entity.Country,global::Acme.EFExample.EFDAL.CountryQuery,Nullable<Guid>>.UpdateData(select, where, newValue, "Country", new GetDatabaseFieldNameDelegate(Acme.EFExample.EFDAL.Entity.Country.GetDatabaseFieldName), true);
 		}
 		#endregion
 		#endregion

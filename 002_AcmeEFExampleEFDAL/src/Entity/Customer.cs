@@ -2,6 +2,7 @@
 
 using System;
 using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
 using System.Data;
 using System.Data.Objects.DataClasses;
 using System.Linq.Expressions;
@@ -9,14 +10,9 @@ using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 using Widgetsphere.EFCore.Attributes;
-using Widgetsphere.EFCore.CustomTypes;
-using Widgetsphere.EFCore.CustomUtilities;
 using Widgetsphere.EFCore.DataAccess;
 using Widgetsphere.EFCore.EventArgs;
-using Widgetsphere.EFCore.Exceptions;
-using Widgetsphere.EFCore.Interfaces;
 using Acme.EFExample.EFDAL.Entity.Metadata;
-using Widgetsphere.EFCore.DataAccess.Enumerations;
 using Acme.EFExample.EFDAL.Interfaces.Entity;
 
 #endregion
