@@ -1,17 +1,49 @@
 using System;
 using System.Configuration;
+using System.Diagnostics;
+using System.IO;
 using System.Reflection;
 using System.Web;
 
 namespace AcmeEFExample.Tests
 {
     /// <summary>
-    /// Prepares the test process for the DAL.
+    /// Prepares the test process for the DAL and starts the SQL Server stand-in with the schema
+    /// script, on the port of the app.config connection string.
     /// </summary>
     internal static class TestDatabase
     {
         private static readonly object _sync = new object();
         private static bool _prepared;
+        private static Process _server;
+
+        public static void Start()
+        {
+            Prepare();
+            lock (_sync)
+            {
+                if (_server != null) return;
+                string folder = AppDomain.CurrentDomain.BaseDirectory;
+                var info = new ProcessStartInfo("mono", "\"" + Path.Combine(folder, "SqlServer.exe") + "\" --port 14330 \"" + Path.Combine(folder, "EFExample.sql") + "\"")
+                {
+                    UseShellExecute = false,
+                    RedirectStandardOutput = true,
+                };
+                _server = Process.Start(info);
+                AppDomain.CurrentDomain.DomainUnload += (sender, e) => Stop();
+                AppDomain.CurrentDomain.ProcessExit += (sender, e) => Stop();
+                string line;
+                while ((line = _server.StandardOutput.ReadLine()) != null && !line.StartsWith("listening"))
+                {
+                }
+                if (line == null) throw new Exception("The SQL Server stand-in did not start.");
+            }
+        }
+
+        private static void Stop()
+        {
+            if (_server != null && !_server.HasExited) _server.Kill();
+        }
 
         /// <summary>
         /// Serves EF4 its schema resources and keeps this assembly's app.config readable: the

@@ -1,0 +1,85 @@
+using System.Configuration;
+using System.Data.SqlClient;
+using System.Reflection;
+using Acme.EFExample.EFDAL;
+using Xunit;
+
+namespace AcmeEFExample.Tests
+{
+    public class ModelCheckTests
+    {
+        public ModelCheckTests()
+        {
+            TestDatabase.Start();
+        }
+
+        private static void SetProperty(string name, string value)
+        {
+            string connectionString = System.Text.RegularExpressions.Regex.Match(System.Configuration.ConfigurationManager.ConnectionStrings["EFExampleEntities"].ConnectionString, "provider connection string=\"([^\"]*)").Groups[1].Value;
+            using (var connection = new SqlConnection(connectionString))
+            using (var command = new SqlCommand("EXEC sp_updateextendedproperty @name = @name, @value = @value", connection))
+            {
+                command.Parameters.AddWithValue("@name", name);
+                command.Parameters.AddWithValue("@value", value);
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+        }
+
+        [Fact]
+        public void TheSchemaScriptsDatabaseIsThisModels()
+        {
+            using (var context = new EFExampleEntities())
+            {
+                Assert.True(context.IsValidConnection());
+            }
+        }
+
+        [Fact]
+        public void AnotherVersionOrModelKeyIsRefused()
+        {
+            using (var context = new EFExampleEntities())
+            {
+                try
+                {
+                    SetProperty("dbVersion", "0.0.0.0.24");
+                    Assert.False(context.IsValidConnection());
+                    Assert.True(context.IsValidConnection(false));
+
+                    SetProperty("ModelKey", context.ModelKey.ToUpper());
+                    Assert.True(context.IsValidConnection(false));
+
+                    SetProperty("ModelKey", "00000000-0000-0000-0000-000000000000");
+                    Assert.False(context.IsValidConnection(false));
+                }
+                finally
+                {
+                    SetProperty("dbVersion", context.Version);
+                    SetProperty("ModelKey", context.ModelKey);
+                }
+            }
+        }
+
+        [Fact]
+        public void AnEmptyProviderConnectionStringIsRefused()
+        {
+            var setting = ConfigurationManager.ConnectionStrings["EFExampleEntities"];
+            FieldInfo readOnly = typeof(ConfigurationElement).GetField("readOnly", BindingFlags.NonPublic | BindingFlags.Instance);
+            string saved = setting.ConnectionString;
+            using (var context = new EFExampleEntities())
+            {
+                readOnly.SetValue(setting, false);
+                try
+                {
+                    setting.ConnectionString = "provider=System.Data.SqlClient;provider connection string=\"\"";
+                    Assert.False(context.IsValidConnection(false));
+                }
+                finally
+                {
+                    setting.ConnectionString = saved;
+                    readOnly.SetValue(setting, true);
+                }
+            }
+        }
+    }
+}
