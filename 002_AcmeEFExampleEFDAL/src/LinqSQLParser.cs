@@ -74,7 +74,7 @@ namespace Acme.EFExample.EFDAL
 
             // Put each table under its schema and join the base tables of its entity right after it
             var tables = Regex.Matches(from, @"(?<!\]\.)\[(\w+)\] AS \[(\w+)\]");
-            var remaps = new List<LinqSQLFromClause>();
+            var remaps = new List<KeyValuePair<string, Type>>();
             int baseIndex = 0;
             for (int i = tables.Count - 1; i >= 0; i--)
             {
@@ -85,28 +85,26 @@ namespace Acme.EFExample.EFDAL
                 Type entityType = typeof(LinqSQLParser).Assembly.GetType(typeof(Entity.Country).Namespace + "." + item.TableName);
                 if (entityType != null)
                 {
-                    remaps.Add(item);
+                    remaps.Add(new KeyValuePair<string, Type>(item.Alias, entityType));
+                    List<string> keys = GetPrimaryKeyFields(entityType);
                     foreach (var baseTable in GetEntityTables(entityType))
                     {
                         if (string.Equals(baseTable, item.TableName, StringComparison.OrdinalIgnoreCase)) continue;
                         var link = new LinqSQLFromClause(baseTable, "z" + baseIndex++, item.Alias);
                         _fromLinkList.Add(link);
-                        text += "\nINNER JOIN [dbo].[" + link.TableName + "] AS [" + link.Alias + "] ON ";
-                        var keys = GetPrimaryKeyFields(entityType);
-                        for (int k = 0; k < keys.Count; k++)
-                            text += (k > 0 ? " AND " : string.Empty) + "[" + item.Alias + "].[" + keys[k] + "] = [" + link.Alias + "].[" + keys[k] + "]";
+                        text += "\nINNER JOIN [dbo].[" + link.TableName + "] AS [" + link.Alias + "] ON " +
+                            string.Join(" AND ", keys.ConvertAll(key => "[" + item.Alias + "].[" + key + "] = [" + link.Alias + "].[" + key + "]"));
                     }
                 }
                 from = from.Substring(0, match.Index) + text + from.Substring(match.Index + match.Length);
             }
 
             // Move each column reference to the alias of the table that holds the column
-            foreach (var item in remaps)
+            foreach (var remap in remaps)
             {
-                Type entityType = typeof(LinqSQLParser).Assembly.GetType(typeof(Entity.Country).Namespace + "." + item.TableName);
-                MethodInfo remap = entityType.GetMethod("GetRemappedLinqSql", BindingFlags.Static | BindingFlags.NonPublic);
-                from = (string)remap.Invoke(null, new object[] { from, item.Alias, _fromLinkList });
-                where = (string)remap.Invoke(null, new object[] { where, item.Alias, _fromLinkList });
+                MethodInfo method = remap.Value.GetMethod("GetRemappedLinqSql", BindingFlags.Static | BindingFlags.NonPublic);
+                from = (string)method.Invoke(null, new object[] { from, remap.Key, _fromLinkList });
+                where = (string)method.Invoke(null, new object[] { where, remap.Key, _fromLinkList });
             }
 
             _fromClause = from;
@@ -116,11 +114,10 @@ namespace Acme.EFExample.EFDAL
         /// <summary>
         /// The tables that hold the fields of an entity, read from its field-to-table mapping.
         /// </summary>
-        internal static List<string> GetEntityTables(Type entityType)
+        private static List<string> GetEntityTables(Type entityType)
         {
             var list = new List<string>();
-            Type fields = ((FieldNameConstantsAttribute)Attribute.GetCustomAttribute(entityType, typeof(FieldNameConstantsAttribute), false)).TargetType;
-            foreach (string name in Enum.GetNames(fields))
+            foreach (string name in Enum.GetNames(GetFieldNameConstants(entityType)))
             {
                 string table = GetTableFromFieldNameSqlMapping(entityType, name);
                 if (!list.Contains(table)) list.Add(table);
@@ -134,11 +131,15 @@ namespace Acme.EFExample.EFDAL
             return (string)method.Invoke(null, new object[] { field });
         }
 
+        private static Type GetFieldNameConstants(Type entityType)
+        {
+            return ((FieldNameConstantsAttribute)Attribute.GetCustomAttribute(entityType, typeof(FieldNameConstantsAttribute), false)).TargetType;
+        }
+
         private static List<string> GetPrimaryKeyFields(Type entityType)
         {
             var list = new List<string>();
-            Type fields = ((FieldNameConstantsAttribute)Attribute.GetCustomAttribute(entityType, typeof(FieldNameConstantsAttribute), false)).TargetType;
-            foreach (FieldInfo field in fields.GetFields(BindingFlags.Public | BindingFlags.Static))
+            foreach (FieldInfo field in GetFieldNameConstants(entityType).GetFields(BindingFlags.Public | BindingFlags.Static))
             {
                 if (field.IsDefined(typeof(PrimaryKeyAttribute), false))
                     list.Add(field.Name);
