@@ -15,8 +15,7 @@ namespace AcmeEFExample.Tests
 
         private static void SetProperty(string name, string value)
         {
-            string connectionString = System.Text.RegularExpressions.Regex.Match(System.Configuration.ConfigurationManager.ConnectionStrings["EFExampleEntities"].ConnectionString, "provider connection string=\"([^\"]*)").Groups[1].Value;
-            using (var connection = new SqlConnection(connectionString))
+            using (var connection = new SqlConnection(TestDatabase.ProviderConnectionString))
             using (var command = new SqlCommand("EXEC sp_updateextendedproperty @name = @name, @value = @value", connection))
             {
                 command.Parameters.AddWithValue("@name", name);

@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
@@ -17,6 +18,14 @@ namespace AcmeEFExample.Tests
         private static bool _prepared;
         private static Process _server;
 
+        /// <summary>
+        /// The provider connection string of the app.config entry EFExampleEntities.
+        /// </summary>
+        public static string ProviderConnectionString
+        {
+            get { return System.Text.RegularExpressions.Regex.Match(ConfigurationManager.ConnectionStrings["EFExampleEntities"].ConnectionString, "provider connection string=\"([^\"]*)").Groups[1].Value; }
+        }
+
         public static void Start()
         {
             Prepare();
@@ -24,7 +33,8 @@ namespace AcmeEFExample.Tests
             {
                 if (_server != null) return;
                 string folder = AppDomain.CurrentDomain.BaseDirectory;
-                var info = new ProcessStartInfo("mono", "\"" + Path.Combine(folder, "SqlServer.exe") + "\" --port 14330 \"" + Path.Combine(folder, "EFExample.sql") + "\"")
+                string port = new SqlConnectionStringBuilder(ProviderConnectionString).DataSource.Split(',')[1];
+                var info = new ProcessStartInfo("mono", "\"" + Path.Combine(folder, "SqlServer.exe") + "\" --port " + port + " \"" + Path.Combine(folder, "EFExample.sql") + "\"")
                 {
                     UseShellExecute = false,
                     RedirectStandardOutput = true,
