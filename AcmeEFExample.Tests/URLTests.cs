@@ -23,6 +23,11 @@ namespace AcmeEFExample.Tests
             Assert.False(url.Parameters.Contains("color"));
             Assert.Equal("list.aspx?id=12&sort=name", url.ToString());
             Assert.Equal("none", url.Parameters.GetValue("missing", "none"));
+
+            var encoded = new URL("find.aspx?q=a%26b%3dc+d&city=Z%c3%bcrich");
+            Assert.Equal("a&b=c d", encoded.Parameters.GetValue("q"));
+            Assert.Equal("Z\u00fcrich", encoded.Parameters.GetValue("city"));
+            Assert.Equal("find.aspx?q=a%26b%3dc+d&city=Z%c3%bcrich", encoded.ToString());
         }
 
         [Fact]

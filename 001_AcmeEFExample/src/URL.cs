@@ -37,14 +37,14 @@ namespace Acme.EFExample
         public URL(string url)
             : this()
         {
-            string[] pageParts = url.Split(new char[] { '?' });
+            string[] pageParts = url.Split(new char[] { '?' }, 2);
             _page = pageParts[0];
 
             // Without a '?' the whole string is the page and no parameters are added.
             if (pageParts.Length >= 2)
             {
                 // Parse parameters
-                NameValueCollection values = HttpUtility.ParseQueryString(pageParts[1], Encoding.ASCII);
+                NameValueCollection values = HttpUtility.ParseQueryString(pageParts[1], Encoding.UTF8);
                 // ParseQueryString decodes the values and merges repeated names, so "?a=1&a=2"
                 // becomes one parameter a with the value "1,2". A bare token such as "?x" comes
                 // back under a null key.
@@ -101,8 +101,10 @@ namespace Acme.EFExample
             {
                 url += "?";
 
+                // Names and values are encoded again, and a parameter without a name (a bare token)
+                // is written as its value alone.
                 foreach (URLParameter param in Parameters)
-                    url += param.Name + "=" + param.Value + "&";
+                    url += (param.Name == null ? "" : HttpUtility.UrlEncode(param.Name) + "=") + HttpUtility.UrlEncode(param.Value) + "&";
             }
             // This drops the '&' left after the last parameter, so "p.aspx?a=1&b=2&" becomes
             // "p.aspx?a=1&b=2".
