@@ -1,4 +1,6 @@
 using System;
+using System.Data.SqlClient;
+using System.IO;
 using System.Linq;
 using Acme.EFExample.EFDAL;
 using Acme.EFExample.EFDAL.Entity;
@@ -30,11 +32,11 @@ namespace AcmeEFExample.Tests
         [Fact]
         public void RowsMatchingAFilterAreDeleted()
         {
-            var optimizer = new QueryOptimizer();
+            var optimizer = new QueryOptimizer { NoLocking = true };
             Assert.Equal(2, Region.DeleteData(x => x.Name == _name && x.SqMiles > 1, optimizer));
             Assert.True(optimizer.TotalMilliseconds >= 0);
-            Assert.Equal(1, Country.DeleteData(x => x.Name == _name + 2));
-            Assert.Equal(1, SystemUser.DeleteData(x => x.LastName == _name && x.FirstName == "S3"));
+            Assert.Equal(1, Country.DeleteData(x => x.Name == _name + 2, new QueryOptimizer { NoLocking = true }));
+            Assert.Equal(1, SystemUser.DeleteData(x => x.LastName == _name && x.FirstName == "S3", new QueryOptimizer { NoLocking = true }));
             Assert.Equal(0, Region.DeleteData(x => x.Name == _name + "none"));
             using (var context = new EFExampleEntities())
             {
@@ -55,6 +57,26 @@ namespace AcmeEFExample.Tests
                 Assert.Equal("C3", context.Customer.Single(x => x.LastName == _name).Code);
                 Assert.Equal(4, context.SystemUser.Count(x => x.LastName == _name));
             }
+        }
+
+        [Fact]
+        public void AFailingDeleteClosesItsConnection()
+        {
+            int open = ConnectionsToTheServer();
+            // The SystemUser rows of customers are still referenced by the Customer table.
+            Assert.Throws<SqlException>(() => SystemUser.DeleteData(x => x.LastName == _name && x.FirstName == "Ann1"));
+            Assert.Equal(open, ConnectionsToTheServer());
+        }
+
+        /// <summary>
+        /// The established TCP connections of this machine to the stand-in's port.
+        /// </summary>
+        private static int ConnectionsToTheServer()
+        {
+            string port = ":" + int.Parse(new SqlConnectionStringBuilder(TestDatabase.ProviderConnectionString).DataSource.Split(',')[1]).ToString("X4");
+            return File.ReadLines("/proc/net/tcp").Skip(1)
+                .Select(line => line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                .Count(fields => fields[2].EndsWith(port) && fields[3] == "01");
         }
 
         [Fact]

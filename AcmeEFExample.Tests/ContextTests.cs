@@ -5,6 +5,7 @@ using System.Linq;
 using Acme.EFExample.EFDAL;
 using Acme.EFExample.EFDAL.Entity;
 using Acme.EFExample.EFDAL.Interfaces;
+using Acme.EFExample.EFDAL.Interfaces.Entity;
 using Xunit;
 
 namespace AcmeEFExample.Tests
@@ -90,6 +91,11 @@ namespace AcmeEFExample.Tests
                 var customer = Assert.IsType<Customer>(users[1]);
                 Assert.Equal("Acme", customer.CompanyName);
                 Assert.Equal("Ann", context.Customer.Single(x => x.LastName == name && x.MyInt == 3).FirstName);
+
+                IEFExampleEntities sets = context;
+                Assert.Contains(customer, sets.Customer);
+                Assert.Contains(users[0], sets.SystemUser);
+                Assert.Equal(2, sets.CustomerType.Count());
             }
         }
 
@@ -180,6 +186,9 @@ namespace AcmeEFExample.Tests
                 Assert.Contains(customer, context.Region.Single(x => x.Name == name).SystemUserList);
                 Assert.Contains(customer, context.Country.Single(x => x.Name == name).SystemUserList);
                 Assert.Contains(customer, customer.CustomerType.CustomerList);
+                Assert.Contains(customer, ((IRegion)customer.Region).SystemUserList);
+                Assert.Contains(customer, ((ICountry)customer.Country).SystemUserList);
+                Assert.Contains(customer, ((ICustomerType)customer.CustomerType).CustomerList);
             }
             using (var context = new EFExampleEntities())
             {

@@ -1,4 +1,5 @@
 using System.Configuration;
+using System.Data.EntityClient;
 using System.Data.SqlClient;
 using System.Reflection;
 using Acme.EFExample.EFDAL;
@@ -31,6 +32,25 @@ namespace AcmeEFExample.Tests
             using (var context = new EFExampleEntities())
             {
                 Assert.True(context.IsValidConnection());
+            }
+        }
+
+        [Fact]
+        public void AContextBuiltForAnotherDatabaseChecksThatDatabase()
+        {
+            var entity = new EntityConnectionStringBuilder(ConfigurationManager.ConnectionStrings["EFExampleEntities"].ConnectionString);
+            entity.ProviderConnectionString = new SqlConnectionStringBuilder(entity.ProviderConnectionString) { DataSource = "127.0.0.1,14331" }.ToString();
+            var emptyServer = TestDatabase.StartServer("14331");
+            try
+            {
+                using (var context = new EFExampleEntities(entity.ToString()))
+                {
+                    Assert.False(context.IsValidConnection(false));
+                }
+            }
+            finally
+            {
+                emptyServer.Kill();
             }
         }
 

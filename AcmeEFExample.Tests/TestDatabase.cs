@@ -32,22 +32,28 @@ namespace AcmeEFExample.Tests
             lock (_sync)
             {
                 if (_server != null) return;
-                string folder = AppDomain.CurrentDomain.BaseDirectory;
                 string port = new SqlConnectionStringBuilder(ProviderConnectionString).DataSource.Split(',')[1];
-                var info = new ProcessStartInfo("mono", "\"" + Path.Combine(folder, "SqlServer.exe") + "\" --port " + port + " \"" + Path.Combine(folder, "EFExample.sql") + "\"")
-                {
-                    UseShellExecute = false,
-                    RedirectStandardOutput = true,
-                };
-                _server = Process.Start(info);
+                _server = StartServer(port, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EFExample.sql"));
                 AppDomain.CurrentDomain.DomainUnload += (sender, e) => Stop();
                 AppDomain.CurrentDomain.ProcessExit += (sender, e) => Stop();
-                string line;
-                while ((line = _server.StandardOutput.ReadLine()) != null && !line.StartsWith("listening"))
-                {
-                }
-                if (line == null) throw new Exception("The SQL Server stand-in did not start.");
             }
+        }
+
+        /// <summary>
+        /// Starts a stand-in on the port, running the scripts first, and waits until it listens.
+        /// </summary>
+        public static Process StartServer(string port, params string[] scripts)
+        {
+            string arguments = "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SqlServer.exe") + "\" --port " + port;
+            foreach (string script in scripts)
+                arguments += " \"" + script + "\"";
+            var server = Process.Start(new ProcessStartInfo("mono", arguments) { UseShellExecute = false, RedirectStandardOutput = true });
+            string line;
+            while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("listening"))
+            {
+            }
+            if (line == null) throw new Exception("The SQL Server stand-in did not start.");
+            return server;
         }
 
         private static void Stop()

@@ -23,12 +23,11 @@ namespace Acme.EFExample.EFDAL
         }
 
         /// <summary>
-        /// A null value is passed through as is; SQL Server commands expect DBNull.Value for
-        /// database nulls.
+        /// A null value is sent as DBNull.Value, a database null.
         /// </summary>
         internal static void AddParameter(IDbCommand cmd, string parameterName, object value)
         {
-            SqlParameter param = new SqlParameter(parameterName, value);
+            SqlParameter param = new SqlParameter(parameterName, value ?? System.DBNull.Value);
             cmd.Parameters.Add(param);
         }
 

@@ -275,6 +275,10 @@ namespace Acme.EFExample.EFDAL
         string GetConnString()
         {
             string entityConnectionString = this.Connection.ConnectionString;
+            // A context built from "name=..." holds only the name of the configured string.
+            string name = new EntityConnectionStringBuilder(entityConnectionString).Name;
+            if (!string.IsNullOrEmpty(name))
+                entityConnectionString = ConfigurationManager.ConnectionStrings[name].ConnectionString;
             System.Text.RegularExpressions.Regex regex =
                        new System.Text.RegularExpressions.Regex("provider connection string\\s*=\\s*\"([^\"]*)");
             System.Text.RegularExpressions.Match m = regex.Match(entityConnectionString);
@@ -319,29 +323,29 @@ namespace Acme.EFExample.EFDAL
 
         System.Data.Objects.IObjectSet<Interfaces.Entity.ICountry> IEFExampleEntities.Country
         {
-            get { return (System.Data.Objects.IObjectSet<ICountry>)Country; }
+            get { return new ObjectSetAdapter<ICountry, Country>(Country, Country); }
         }
 
         System.Data.Objects.IObjectSet<Interfaces.Entity.ICustomer> IEFExampleEntities.Customer
         {
-            // Customer is an ObjectQuery produced by OfType, not an ObjectSet, so this cast
-            // depends on the runtime type.
-            get { return (System.Data.Objects.IObjectSet<ICustomer>)Customer; }
+            // Customer is an ObjectQuery produced by OfType, not an ObjectSet, so customers are
+            // read through it and stored through the SystemUser set.
+            get { return new ObjectSetAdapter<ICustomer, SystemUser>(SystemUser, Customer); }
         }
 
         System.Data.Objects.IObjectSet<Interfaces.Entity.ICustomerType> IEFExampleEntities.CustomerType
         {
-            get { return (System.Data.Objects.IObjectSet<ICustomerType>)CustomerType; }
+            get { return new ObjectSetAdapter<ICustomerType, CustomerType>(CustomerType, CustomerType); }
         }
 
         System.Data.Objects.IObjectSet<Interfaces.Entity.IRegion> IEFExampleEntities.Region
         {
-            get { return (System.Data.Objects.IObjectSet<IRegion>)Region; }
+            get { return new ObjectSetAdapter<IRegion, Region>(Region, Region); }
         }
 
         System.Data.Objects.IObjectSet<Interfaces.Entity.ISystemUser> IEFExampleEntities.SystemUser
         {
-            get { return (System.Data.Objects.IObjectSet<ISystemUser>)SystemUser; }
+            get { return new ObjectSetAdapter<ISystemUser, SystemUser>(SystemUser, SystemUser); }
         }
 
         /// <summary>
@@ -387,9 +391,8 @@ namespace Acme.EFExample.EFDAL
         /// </summary>
         public virtual bool IsValidConnection(bool checkVersion)
         {
-            // This uses the configured connection string, not the one this instance was built
-            // with, so contexts built from a custom string are checked against config.
-            string connection = GetConnectionString();
+            // This checks the database this instance was built with.
+            string connection = GetConnString();
 
             // Without a provider string the database can't be queried, so the check fails instead
             // of throwing.

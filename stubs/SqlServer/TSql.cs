@@ -300,6 +300,7 @@ namespace SqlServerStandIn
             string target = t[end - 1].Text;
             int from = IndexTop(t, "FROM", end);
             if (from < 0) return Cat(Lex("DELETE FROM"), t.Skip(i));
+            TargetHint(t, from, target);
             return Cat(Lex("DELETE FROM"), Name(Resolve(t, from, target)), Lex("WHERE rowid IN (SELECT"), Name(target), Lex(".rowid"), t.Skip(from), Lex(")"));
         }
 
@@ -330,8 +331,20 @@ namespace SqlServerStandIn
                 return Cat(Lex("SELECT count(*)"), from >= 0 ? t.Skip(from) : Cat(Lex("FROM"), t.Skip(1).Take(end - 1), t.Skip(stop)));
             }
             if (from < 0) return Cat(t.Take(set + 1), sets, t.Skip(stop));
+            TargetHint(t, from, target);
             return Cat(Lex("UPDATE"), Name(Resolve(t, from, target)), Lex("SET"), sets,
                 Lex("WHERE rowid IN (SELECT"), Name(target), Lex(".rowid"), t.Skip(from), Lex(")"));
+        }
+
+        /// <summary>
+        /// SQL Server refuses NOLOCK and READUNCOMMITTED on the table a DELETE or UPDATE changes:
+        /// <paramref name="target"/> (its name or alias) in the FROM clause at <paramref name="from"/>.
+        /// </summary>
+        static void TargetHint(List<Tok> t, int from, string target)
+        {
+            for (int k = from + 1; k + 3 < t.Count; k++)
+                if (t[k].IsName && Eq(t[k].Text, target) && t[k + 1].Is("WITH") && t[k + 2].IsSym("(") && (t[k + 3].Is("NOLOCK") || t[k + 3].Is("READUNCOMMITTED")))
+                    throw new SqlError(1065, "The NOLOCK and READUNCOMMITTED lock hints are not allowed for target tables of INSERT, UPDATE, DELETE or MERGE statements.");
         }
 
         /// <summary>The table an alias names in the FROM clause at <paramref name="from"/> ("X AS a", "X a"), else the name itself.</summary>

@@ -109,13 +109,18 @@ namespace Acme.EFExample.EFDAL.Entity
 				throw new Exception("The '" + field.GetType().ReflectedType.ToString() + "." + typeof(FieldNameConstants).Name + "' value is not valid. The field parameter must be of type 'Acme.EFExample.EFDAL.Entity.Country.FieldNameConstants'.");
 			}
 
-			// Only CountryId and Name have a type here. Every audit member returns null.
+			// Only a value outside FieldNameConstants returns null.
 			switch (field)
 			{
 				case FieldNameConstants.CountryId:
 					return typeof(int);
 				case FieldNameConstants.Name:
+				case FieldNameConstants.CreatedBy:
+				case FieldNameConstants.ModifiedBy:
 					return typeof(string);
+				case FieldNameConstants.CreatedDate:
+				case FieldNameConstants.ModifiedDate:
+					return typeof(Nullable<DateTime>);
 				default:
 					return null;
 			}
@@ -182,9 +187,9 @@ namespace Acme.EFExample.EFDAL.Entity
 		{
 			get
 			{
-				// The key object is built on first read and cached. It keeps the CountryId value
-				// it was built with.
-				if (_primaryKey == null)
+				// The key object is built on first read and cached, and built again once the
+				// CountryId has changed (an identity assigned on insert).
+				if (_primaryKey == null || ((CountryPrimaryKey)_primaryKey).CountryId != this.CountryId)
 				{
 					_primaryKey = new CountryPrimaryKey(this.CountryId);
 				}
@@ -539,7 +544,7 @@ namespace Acme.EFExample.EFDAL.Entity
 
 		ICollection<Acme.EFExample.EFDAL.Interfaces.Entity.ISystemUser> global::Acme.EFExample.EFDAL.Interfaces.Entity.ICountry.SystemUserList
 		{
-			get { return (ICollection<Acme.EFExample.EFDAL.Interfaces.Entity.ISystemUser>)(object)this.SystemUserList; }
+			get { return new CollectionAdapter<Acme.EFExample.EFDAL.Interfaces.Entity.ISystemUser, SystemUser>(this.SystemUserList); }
 		}
 		#endregion
 
@@ -742,13 +747,11 @@ namespace Acme.EFExample.EFDAL.Entity
 			sql = sql + parser.GetWhereClause();
 			sql = sql + "\r\n";
 
-			// setup nolock / nowait
-			string noLocking = String.Empty;
-			// When set, the hint goes right after the target table name, before the join to #t.
-			noLocking = optimizer.NoLocking ? "WITH (NOLOCK) " : String.Empty;
+			// NoLocking applies to the SELECT that fills #t (GetFromClause); SQL Server allows no
+			// NOLOCK hint on the table a DELETE removes rows from.
 
 			// add delete from
-			sql = sql + "DELETE [Country] FROM [dbo].[Country] " + noLocking + "INNER JOIN #t ON [dbo].[Country].[CountryId] = #t.[CountryId]\r\n";
+			sql = sql + "DELETE [Country] FROM [dbo].[Country] INNER JOIN #t ON [dbo].[Country].[CountryId] = #t.[CountryId]\r\n";
 			// @@rowcount must follow the DELETE directly, since any statement placed between them
 			// would replace the count. It is an int in SQL Server, which the (int) cast on return
 			// relies on.
@@ -759,23 +762,27 @@ namespace Acme.EFExample.EFDAL.Entity
 
 			// open connection
 			context.Connection.Open();
+			try
+			{
+				// execute
+				DateTime startTime = DateTime.Now;
+				// ExecuteScalar reads the first column of the first result set. SELECT INTO and DELETE
+				// return no rows, so that set comes from select @@rowcount. It holds the number of
+				// rows the DELETE removed, or 0 when nothing matched.
+				object result = command.ExecuteScalar();
+				DateTime endTime = DateTime.Now;
+				// Only the ExecuteScalar call is timed, not the building of the SQL. Fractional
+				// milliseconds are dropped, so 1500.7 ms is stored as 1500.
+				optimizer.TotalMilliseconds = (long)endTime.Subtract(startTime).TotalMilliseconds;
 
-			// execute
-			DateTime startTime = DateTime.Now;
-			// ExecuteScalar reads the first column of the first result set. SELECT INTO and DELETE
-			// return no rows, so that set comes from select @@rowcount. It holds the number of
-			// rows the DELETE removed, or 0 when nothing matched.
-			object result = command.ExecuteScalar();
-			DateTime endTime = DateTime.Now;
-			// Only the ExecuteScalar call is timed, not the building of the SQL. Fractional
-			// milliseconds are dropped, so 1500.7 ms is stored as 1500.
-			optimizer.TotalMilliseconds = (long)endTime.Subtract(startTime).TotalMilliseconds;
-
-			// close connection
-			context.Connection.Close();
-
-			// return
-			return (int)result;
+				// return
+				return (int)result;
+			}
+			finally
+			{
+				// close connection, also when the command fails
+				context.Connection.Close();
+			}
 		}
 		#endregion
 		#endregion

@@ -305,6 +305,12 @@ namespace Acme.EFExample.EFDAL.Entity
                     return typeof(int?);
                 case FieldNameConstants.UserId:
                     return typeof(int);
+                case FieldNameConstants.CreatedBy:
+                case FieldNameConstants.ModifiedBy:
+                    return typeof(string);
+                case FieldNameConstants.CreatedDate:
+                case FieldNameConstants.ModifiedDate:
+                    return typeof(DateTime?);
             }
             return null;
         }
@@ -842,17 +848,14 @@ namespace Acme.EFExample.EFDAL.Entity
             buildSql += parser.GetWhereClause();
             buildSql += "\r\n";
 
-            var with = string.Empty;
-
-            // When the optimizer asks for no locking, the same table hint goes into both deletes.
-            with = optimizer.NoLocking ? "WITH (NOLOCK) " : string.Empty;
+            // When the optimizer asks for no locking, the hint goes into the SELECT that fills #t
+            // (GetFromClause). SQL Server allows none on the target tables of the deletes.
             // Customer rows are removed before the SystemUser rows that share their UserId. The
             // Customer table holds only the columns this class adds, so the base row is deleted
             // last.
-            buildSql += "DELETE [Customer] FROM [dbo].[Customer] " + with + "INNER JOIN #t ON [dbo].[Customer].[UserId] = #t.[UserId]\r\n";
+            buildSql += "DELETE [Customer] FROM [dbo].[Customer] INNER JOIN #t ON [dbo].[Customer].[UserId] = #t.[UserId]\r\n";
 
-            with = optimizer.NoLocking ? "WITH (NOLOCK) " : string.Empty;
-            buildSql += "DELETE [SystemUser] FROM [dbo].[SystemUser] " + with + "INNER JOIN #t ON [dbo].[SystemUser].[UserId] = #t.[UserId]\r\n";
+            buildSql += "DELETE [SystemUser] FROM [dbo].[SystemUser] INNER JOIN #t ON [dbo].[SystemUser].[UserId] = #t.[UserId]\r\n";
 
             // In SQL Server, @@rowcount reports only the statement just before it. The value
             // returned is therefore the number of SystemUser rows deleted, not the sum of both
@@ -860,19 +863,26 @@ namespace Acme.EFExample.EFDAL.Entity
             buildSql += ";select @@rowcount";
     
             cmd.CommandText = buildSql;
-            // The connection is opened just for this command and closed after the count is read.
+            // The connection is opened just for this command and closed after the count is read,
+            // or when the command fails.
             db.Connection.Open();
-            var start = DateTime.Now;
-            var result = cmd.ExecuteScalar();
-            var finish = DateTime.Now;
-            // The elapsed time covers only the execution of the command. Building the SQL and
-            // opening the connection are not included. For example, 12:00:00.250 minus
-            // 12:00:00.000 gives 250.
-            optimizer.TotalMilliseconds = (long)finish.Subtract(start).TotalMilliseconds;
-            db.Connection.Close();
-            // ExecuteScalar returns the single @@rowcount value, which is unboxed here as an int.
-            // Zero means the filter matched nothing.
-            return (int)result;
+            try
+            {
+                var start = DateTime.Now;
+                var result = cmd.ExecuteScalar();
+                var finish = DateTime.Now;
+                // The elapsed time covers only the execution of the command. Building the SQL and
+                // opening the connection are not included. For example, 12:00:00.250 minus
+                // 12:00:00.000 gives 250.
+                optimizer.TotalMilliseconds = (long)finish.Subtract(start).TotalMilliseconds;
+                // ExecuteScalar returns the single @@rowcount value, which is unboxed here as an int.
+                // Zero means the filter matched nothing.
+                return (int)result;
+            }
+            finally
+            {
+                db.Connection.Close();
+            }
         }
 
         #endregion

@@ -140,10 +140,17 @@ namespace Acme.EFExample.EFDAL.Entity
     		    case FieldNameConstants.Name:
                     return typeof(string);
                     
+    		    case FieldNameConstants.CreatedBy:
+    		    case FieldNameConstants.ModifiedBy:
+                    return typeof(string);
+                    
+    		    case FieldNameConstants.CreatedDate:
+    		    case FieldNameConstants.ModifiedDate:
+                    return typeof(DateTime?);
+                    
             }
     
-    	    // The audit fields have no case here, so callers get null for CreatedBy, CreatedDate,
-    	    // ModifiedBy and ModifiedDate.
+    	    // Only a value outside FieldNameConstants gets null.
     	    return null;
         }
         
@@ -314,10 +321,9 @@ namespace Acme.EFExample.EFDAL.Entity
 
         ICollection<ICustomer> ICustomerType.CustomerList
         {
-            // The cast goes through object because EntityCollection<Customer> does not statically
-            // convert to ICollection<ICustomer>. It throws if the collection does not implement
-            // that interface.
-            get { return (ICollection<ICustomer>)(object) CustomerList; }
+            // EntityCollection<Customer> is no ICollection<ICustomer>, so it is shown through an
+            // adapter.
+            get { return new CollectionAdapter<ICustomer, Customer>(CustomerList); }
         }
 
         #endregion

@@ -376,11 +376,12 @@ namespace Acme.EFExample.EFDAL.Entity
 			 Array values =  Enum.GetValues(typeof(FieldNameConstants));
             switch( field )
             {
-                // Only Name, RegionId and SqMiles have a type here. Audit fields and TimeStamp
-                // fall to the default and yield null.
+                // Only a value outside FieldNameConstants falls to the default and yields null.
                 case FieldNameConstants.Name: return typeof(string);
                 case FieldNameConstants.RegionId: return typeof(int);
                 case FieldNameConstants.SqMiles: return typeof(int?);
+                case FieldNameConstants.CreatedBy: case FieldNameConstants.ModifiedBy: return typeof(string);
+                case FieldNameConstants.CreatedDate: case FieldNameConstants.ModifiedDate: return typeof(DateTime?);
                 default: return null;
             }
         }
@@ -416,9 +417,9 @@ namespace Acme.EFExample.EFDAL.Entity
         {
             get
             {
-                // The key object is created on first read from the RegionId held at that moment,
-                // then reused on every later read.
-                if( _primaryKey == null )
+                // The key object is created on first read, and again once the RegionId has changed
+                // (an identity assigned on insert), then reused.
+                if( _primaryKey == null || ((RegionPrimaryKey)_primaryKey).RegionId != this.RegionId )
                     _primaryKey = new RegionPrimaryKey( this.RegionId );
                 return _primaryKey;
             }
@@ -569,9 +570,9 @@ namespace Acme.EFExample.EFDAL.Entity
 
         ICollection<ISystemUser> IRegion.SystemUserList
         {
-            // The cast goes through object, so the conversion is checked only at run time, when
-            // this property is read.
-            get { return (ICollection<ISystemUser>)(object)SystemUserList; }        
+            // EntityCollection<SystemUser> is no ICollection<ISystemUser>, so it is shown through
+            // an adapter.
+            get { return new CollectionAdapter<ISystemUser, SystemUser>(SystemUserList); }        
         }
         #endregion
 
@@ -696,32 +697,35 @@ namespace Acme.EFExample.EFDAL.Entity
             sql += parser.GetFromClause(optimizer) + "\r\n";
             sql += parser.GetWhereClause() + "\r\n";
 
-            string nolockSql = string.Empty;
-            // When the optimizer asks for no locking, the hint is attached to the Region table in
-            // the DELETE statement.
-            if (optimizer.NoLocking)
-                nolockSql = "WITH (NOLOCK) ";
+            // When the optimizer asks for no locking, the hint goes into the SELECT that fills #t
+            // (GetFromClause). SQL Server allows none on the Region table in the DELETE statement.
 
             // Deletes from [dbo].[Region] by joining each row to #t on RegionId. A row is removed
             // once even if #t lists its key more than once.
-            sql += "DELETE [" + "Region" + "] FROM [dbo].[" + "Region" + "] " + nolockSql + "INNER JOIN #t ON [dbo].[" + "Region" + "].[" + "RegionId" + "] = " + "#t" + ".[" + "RegionId" + "]" + "\r\n";
+            sql += "DELETE [" + "Region" + "] FROM [dbo].[" + "Region" + "] INNER JOIN #t ON [dbo].[" + "Region" + "].[" + "RegionId" + "] = " + "#t" + ".[" + "RegionId" + "]" + "\r\n";
             // @@rowcount is read right after the DELETE, so the scalar is the number of rows
             // deleted, not the number copied into #t.
             sql += ";select @@rowcount";
             command.CommandText = sql;
             
             db.Connection.Open();
-            DateTime start = DateTime.Now;
-            object result = command.ExecuteScalar();
-            DateTime end = DateTime.Now;
-            // Elapsed time covers only ExecuteScalar, not building or parsing the SQL. Example: a
-            // start of 10:00:00.250 and an end of 10:00:01.000 store 750.
-            optimizer.TotalMilliseconds = (long)end.Subtract(start).TotalMilliseconds;
-            db.Connection.Close();
-            
-            // @@rowcount is an int, so the unboxing cast holds. A where clause that matches
-            // nothing returns 0.
-            return (int)result;
+            try
+            {
+                DateTime start = DateTime.Now;
+                object result = command.ExecuteScalar();
+                DateTime end = DateTime.Now;
+                // Elapsed time covers only ExecuteScalar, not building or parsing the SQL. Example: a
+                // start of 10:00:00.250 and an end of 10:00:01.000 store 750.
+                optimizer.TotalMilliseconds = (long)end.Subtract(start).TotalMilliseconds;
+
+                // @@rowcount is an int, so the unboxing cast holds. A where clause that matches
+                // nothing returns 0.
+                return (int)result;
+            }
+            finally
+            {
+                db.Connection.Close();
+            }
         }
 
         /// <summary>

@@ -601,8 +601,13 @@ namespace Acme.EFExample.EFDAL.Entity
 					return typeof(System.Int32?);
 				case FieldNameConstants.UserId:
 					return typeof(System.Int32);
-				// Audit fields fall through to here and return null, even though GetValue does
-				// handle them.
+				case FieldNameConstants.CreatedBy:
+				case FieldNameConstants.ModifiedBy:
+					return typeof(System.String);
+				case FieldNameConstants.CreatedDate:
+				case FieldNameConstants.ModifiedDate:
+					return typeof(System.DateTime?);
+				// Only a value outside FieldNameConstants returns null.
 				default:
 					return null;
 			}
@@ -657,8 +662,8 @@ namespace Acme.EFExample.EFDAL.Entity
 			SetValue((FieldNameConstants)field, newValue);
 		}
 		/// <summary>
-		/// The key is built lazily from UserId on first access and then cached. A later change to
-		/// UserId is not reflected in the cached key.
+		/// The key is built lazily from UserId on first access and then cached, and built again
+		/// once UserId has changed (an identity assigned on insert).
 		/// </summary>
 		protected IPrimaryKey _primaryKey = null;
 		/// <summary>
@@ -669,7 +674,7 @@ namespace Acme.EFExample.EFDAL.Entity
 		{
 			get
 			{
-				if (_primaryKey == null)
+				if (_primaryKey == null || ((SystemUserPrimaryKey)_primaryKey).UserId != this.UserId)
 					_primaryKey = new SystemUserPrimaryKey(this.UserId);
 				return _primaryKey;
 			}
@@ -1122,26 +1127,29 @@ namespace Acme.EFExample.EFDAL.Entity
 			string deleteSql = "SELECT [t0].[UserId] INTO #t\r\n";
 			deleteSql += parser.GetFromClause(optimizer) + "\r\n";
 			deleteSql += parser.GetWhereClause() + "\r\n";
-			string nolock = String.Empty;
-			// When the optimizer asks for no locking, the hint is placed on the target table in
-			// the DELETE statement. It does not apply to the SELECT that fills #t.
-			if (optimizer.NoLocking)
-				nolock = "WITH (NOLOCK) ";
-			deleteSql += "DELETE [SystemUser] FROM [dbo].[SystemUser] " + nolock + "INNER JOIN #t ON [dbo].[SystemUser].[UserId] = #t.[UserId]\r\n";
+			// When the optimizer asks for no locking, the hint goes into the SELECT that fills #t
+			// (GetFromClause). SQL Server allows none on the target table of the DELETE.
+			deleteSql += "DELETE [SystemUser] FROM [dbo].[SystemUser] INNER JOIN #t ON [dbo].[SystemUser].[UserId] = #t.[UserId]\r\n";
 			// The trailing select returns the row count of the DELETE, which ExecuteScalar hands
 			// back and the method casts to int as the number of rows removed.
 			deleteSql += ";select @@rowcount"; 
 
 			command.CommandText = deleteSql;
 			dc.Connection.Open();
-			// Only the ExecuteScalar call is timed. Building the command and opening the
-			// connection are not counted in optimizer.TotalMilliseconds.
-			DateTime dateStart = DateTime.Now;
-			object obj = command.ExecuteScalar();
-			DateTime dateEnd = DateTime.Now;
-			optimizer.TotalMilliseconds = (long)dateEnd.Subtract(dateStart).TotalMilliseconds;
-			dc.Connection.Close();
-			return (int)obj;
+			try
+			{
+				// Only the ExecuteScalar call is timed. Building the command and opening the
+				// connection are not counted in optimizer.TotalMilliseconds.
+				DateTime dateStart = DateTime.Now;
+				object obj = command.ExecuteScalar();
+				DateTime dateEnd = DateTime.Now;
+				optimizer.TotalMilliseconds = (long)dateEnd.Subtract(dateStart).TotalMilliseconds;
+				return (int)obj;
+			}
+			finally
+			{
+				dc.Connection.Close();
+			}
 		}
 
 		
