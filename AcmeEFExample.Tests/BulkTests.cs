@@ -73,7 +73,7 @@ namespace AcmeEFExample.Tests
         /// </summary>
         private static int ConnectionsToTheServer()
         {
-            string port = ":" + int.Parse(new SqlConnectionStringBuilder(TestDatabase.ProviderConnectionString).DataSource.Split(',')[1]).ToString("X4");
+            string port = ":" + int.Parse(TestDatabase.Port).ToString("X4");
             return File.ReadLines("/proc/net/tcp").Skip(1)
                 .Select(line => line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
                 .Count(fields => fields[2].EndsWith(port) && fields[3] == "01");

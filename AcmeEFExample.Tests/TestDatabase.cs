@@ -26,14 +26,21 @@ namespace AcmeEFExample.Tests
             get { return System.Text.RegularExpressions.Regex.Match(ConfigurationManager.ConnectionStrings["EFExampleEntities"].ConnectionString, "provider connection string=\"([^\"]*)").Groups[1].Value; }
         }
 
+        /// <summary>
+        /// The stand-in's port, from the data source of the provider connection string.
+        /// </summary>
+        public static string Port
+        {
+            get { return new SqlConnectionStringBuilder(ProviderConnectionString).DataSource.Split(',')[1]; }
+        }
+
         public static void Start()
         {
             Prepare();
             lock (_sync)
             {
                 if (_server != null) return;
-                string port = new SqlConnectionStringBuilder(ProviderConnectionString).DataSource.Split(',')[1];
-                _server = StartServer(port, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EFExample.sql"));
+                _server = StartServer(Port, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EFExample.sql"));
                 AppDomain.CurrentDomain.DomainUnload += (sender, e) => Stop();
                 AppDomain.CurrentDomain.ProcessExit += (sender, e) => Stop();
             }
