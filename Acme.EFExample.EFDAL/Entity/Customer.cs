@@ -570,15 +570,15 @@ namespace Acme.EFExample.EFDAL.Entity
         {
             get
             {
-                var _x = this.CustomerTypeReference;
+                var reference = this.CustomerTypeReference;
                 // Lazy loading happens only for entities the context has already loaded. New or
                 // detached entities return whatever the reference currently holds, which may be
                 // null, without a database call.
-                if (!_x.IsLoaded && this.EntityState != EntityState.Added && this.EntityState != EntityState.Detached)
+                if (!reference.IsLoaded && this.EntityState != EntityState.Added && this.EntityState != EntityState.Detached)
                 {
-                    _x.Load();
+                    reference.Load();
                 }
-                return _x.Value;
+                return reference.Value;
             }
             set
             {
@@ -830,10 +830,10 @@ namespace Acme.EFExample.EFDAL.Entity
             // A new DataContext and connection are created on each call, so the delete does not
             // join the caller's context or its tracked changes.
             var db = new System.Data.Linq.DataContext(DBHelper.GetConnection());
-            var customer = db.GetTable<CustomerQuery>();
+            var table = db.GetTable<CustomerQuery>();
             // The command is built from the filter expression but is not run as is. Its text is
             // replaced before execution.
-            var cmd = BusinessEntityQuery.GetCommand(db, customer, where);
+            var cmd = BusinessEntityQuery.GetCommand(db, table, where);
             cmd.CommandTimeout = 30; // 30 Seconds
 
             // The parser works on the SQL that LINQ to SQL generated for the filter. Only its FROM

@@ -556,15 +556,15 @@ namespace Acme.EFExample.EFDAL.Entity
             get 
 
             { 
-                EntityCollection<SystemUser> foo = this.RelationshipManager.GetRelatedCollection<SystemUser>("Acme.EFExample.EFDAL.Entity.FK__SystemUser_Region", "SystemUserList");
+                EntityCollection<SystemUser> systemUserList = this.RelationshipManager.GetRelatedCollection<SystemUser>("Acme.EFExample.EFDAL.Entity.FK__SystemUser_Region", "SystemUserList");
 
                 // Loads lazily, and only for an entity that is tracked and already stored: an
                 // Added entity has no stored rows yet, and a Detached one has no context to load
                 // through. After the first load IsLoaded is true, so later reads do not query
                 // again.
-                if(this.EntityState != EntityState.Added && this.EntityState != EntityState.Detached && foo.IsLoaded == false)
-                    foo.Load();
-                return foo;   
+                if(this.EntityState != EntityState.Added && this.EntityState != EntityState.Detached && systemUserList.IsLoaded == false)
+                    systemUserList.Load();
+                return systemUserList;   
             }        
         }
 

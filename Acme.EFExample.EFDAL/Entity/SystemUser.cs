@@ -342,7 +342,7 @@ namespace Acme.EFExample.EFDAL.Entity
 
 		#endregion
 
-		#region Augit Properties
+		#region Audit Properties
 
 		[DataMember(), 
 		EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]
@@ -855,12 +855,12 @@ namespace Acme.EFExample.EFDAL.Entity
 			// attached, possibly null.
 			get
 			{
-				EntityReference<Region> x = this.RegionReference;
-				if (!(x.IsLoaded) && this.EntityState != System.Data.EntityState.Added && this.EntityState != System.Data.EntityState.Detached)
+				EntityReference<Region> reference = this.RegionReference;
+				if (!(reference.IsLoaded) && this.EntityState != System.Data.EntityState.Added && this.EntityState != System.Data.EntityState.Detached)
 				{
-					x.Load();
+					reference.Load();
 				}
-				return x.Value;
+				return reference.Value;
 			}
 			set
 			{
@@ -900,12 +900,12 @@ namespace Acme.EFExample.EFDAL.Entity
 		{
 			get
 			{
-				EntityReference<Country> x = this.CountryReference;
-				if (!(x.IsLoaded) && this.EntityState != System.Data.EntityState.Added && this.EntityState != System.Data.EntityState.Detached)
+				EntityReference<Country> reference = this.CountryReference;
+				if (!(reference.IsLoaded) && this.EntityState != System.Data.EntityState.Added && this.EntityState != System.Data.EntityState.Detached)
 				{
-					x.Load();
+					reference.Load();
 				}
-				return x.Value;
+				return reference.Value;
 			}
 			set
 			{
