@@ -423,9 +423,7 @@ namespace Acme.EFExample.EFDAL
         /// </summary>
         static string GetDatabaseExtendedProperty(string connectionString, string propertyName)
         {
-            string value = string.Empty;
-            value = SelectExtendedProperty(connectionString, propertyName, string.Empty, string.Empty, string.Empty);
-            return value;
+            return SelectExtendedProperty(connectionString, propertyName, string.Empty, string.Empty, string.Empty);
         }
 
         static string SelectExtendedProperty(string connectionString, string property, string user,

@@ -85,9 +85,7 @@ namespace Acme.EFExample
 
         public string GetURL()
         {
-            string url = ToString();
-
-            return url;
+            return ToString();
         }
 
         /// <summary>

@@ -255,7 +255,7 @@ namespace Acme.EFExample.EFDAL.Entity
 				}
 
 				ChangingEventArgs<String> changing = new ChangingEventArgs<String>(value, "Name");
-				if (changing.Cancel && true) return;
+				if (changing.Cancel) return;
 
 				this.ReportPropertyChanging("Name");
 			 	this.OnPropertyChanging("Name");

@@ -268,7 +268,6 @@ namespace Acme.EFExample.EFDAL.Entity
         public static Type GetFieldType(FieldNameConstants field)
         {
             if (field.GetType() != typeof(FieldNameConstants)) throw new Exception("The '" + field.GetType().ReflectedType.ToString() + ".FieldNameConstants' value is not valid. The field parameter must be of type 'Acme.EFExample.EFDAL.Entity.Customer.FieldNameConstants'.");
-            var names = Enum.GetValues(typeof(FieldNameConstants));
             switch(field)
             {
                 case FieldNameConstants.Active:
@@ -359,8 +358,7 @@ namespace Acme.EFExample.EFDAL.Entity
         /// </summary>
         public object Clone()
         {
-            // Initial clone
-            Customer obj = new Customer
+            return new Customer
             {
                 _active = _active,
                 _address = _address,
@@ -379,7 +377,6 @@ namespace Acme.EFExample.EFDAL.Entity
                 _postalCode = _postalCode,
                 _regionId = _regionId,
             };
-            return obj;
         }
 
         #endregion

@@ -128,9 +128,6 @@ namespace Acme.EFExample.EFDAL.Entity
             if (field.GetType() != typeof(FieldNameConstants))
                 throw new Exception("The '" + field.GetType().ReflectedType.ToString() + ".FieldNameConstants' value is not valid. The field parameter must be of type 'Acme.EFExample.EFDAL.Entity.CustomerType.FieldNameConstants'.");
 
-            // The result is never read.
-            var values = Enum.GetValues(typeof(FieldNameConstants));
-        
             switch (field)
             {
 

@@ -155,7 +155,7 @@ namespace Acme.EFExample.EFDAL.Entity
 
 					// The value stored below is read back from these args rather than from value.
 					// The Cancel check follows immediately.
-					ChangingEventArgs<String> _name1 = new ChangingEventArgs<String>((String)(value), "Name");
+					ChangingEventArgs<String> _name1 = new ChangingEventArgs<String>(value, "Name");
 				if(_name1.Cancel) return; ReportPropertyChanging("Name");
 				OnPropertyChanging("Name");
                 _name = _name1.Value;
@@ -203,7 +203,7 @@ namespace Acme.EFExample.EFDAL.Entity
 		 	set
 			{
 
-					ChangingEventArgs<Nullable<Int32>> _sqMiles1 = new ChangingEventArgs<Nullable<Int32>>((Nullable<Int32>)(value), "SqMiles");
+					ChangingEventArgs<Nullable<Int32>> _sqMiles1 = new ChangingEventArgs<Nullable<Int32>>(value, "SqMiles");
 				if(_sqMiles1.Cancel) return; ReportPropertyChanging("SqMiles");
 				OnPropertyChanging("SqMiles");
                 _sqMiles = _sqMiles1.Value;
@@ -225,7 +225,7 @@ namespace Acme.EFExample.EFDAL.Entity
 		 	protected internal set
 			{
 
-					ChangingEventArgs<String> _createdby1 = new ChangingEventArgs<String>((String)(value), "CreatedBy");
+					ChangingEventArgs<String> _createdby1 = new ChangingEventArgs<String>(value, "CreatedBy");
 				if(_createdby1.Cancel) return; ReportPropertyChanging("CreatedBy");
 				OnPropertyChanging("CreatedBy");
                 // The audit and TimeStamp setters do not touch _modifieddate. Only Name, RegionId
@@ -247,7 +247,7 @@ namespace Acme.EFExample.EFDAL.Entity
 		 	protected internal set
 			{
 
-					ChangingEventArgs<Nullable<DateTime>> _createddate1 = new ChangingEventArgs<Nullable<DateTime>>((Nullable<DateTime>)(value), "CreatedDate");
+					ChangingEventArgs<Nullable<DateTime>> _createddate1 = new ChangingEventArgs<Nullable<DateTime>>(value, "CreatedDate");
 				if(_createddate1.Cancel) return; ReportPropertyChanging("CreatedDate");
 				OnPropertyChanging("CreatedDate");
                 _createddate = _createddate1.Value;
@@ -267,7 +267,7 @@ namespace Acme.EFExample.EFDAL.Entity
 		 	protected internal set
 			{
 
-					ChangingEventArgs<String> _modifiedby1 = new ChangingEventArgs<String>((String)(value), "ModifiedBy");
+					ChangingEventArgs<String> _modifiedby1 = new ChangingEventArgs<String>(value, "ModifiedBy");
 				if(_modifiedby1.Cancel) return; ReportPropertyChanging("ModifiedBy");
 				OnPropertyChanging("ModifiedBy");
                 _modifiedby = _modifiedby1.Value;
@@ -287,7 +287,7 @@ namespace Acme.EFExample.EFDAL.Entity
 		 	protected internal set
 			{
 
-					ChangingEventArgs<Nullable<DateTime>> _modifieddate1 = new ChangingEventArgs<Nullable<DateTime>>((Nullable<DateTime>)(value), "ModifiedDate");
+					ChangingEventArgs<Nullable<DateTime>> _modifieddate1 = new ChangingEventArgs<Nullable<DateTime>>(value, "ModifiedDate");
 				if(_modifieddate1.Cancel) return; ReportPropertyChanging("ModifiedDate");
 				OnPropertyChanging("ModifiedDate");
                 _modifieddate = _modifieddate1.Value;
@@ -307,7 +307,7 @@ namespace Acme.EFExample.EFDAL.Entity
 		 	protected internal set
 			{
 
-					ChangingEventArgs<byte[]> _timestamp1 = new ChangingEventArgs<byte[]>((byte[])(value), "TimeStamp");
+					ChangingEventArgs<byte[]> _timestamp1 = new ChangingEventArgs<byte[]>(value, "TimeStamp");
 				if(_timestamp1.Cancel) return; ReportPropertyChanging("TimeStamp");
 				OnPropertyChanging("TimeStamp");
                 _timestamp = _timestamp1.Value;
@@ -373,7 +373,6 @@ namespace Acme.EFExample.EFDAL.Entity
         public static Type GetFieldType( FieldNameConstants field )
         {
 			if( field.GetType() != typeof(FieldNameConstants) ) throw new Exception(String.Concat("The '", field.GetType().ReflectedType.ToString(), ".FieldNameConstants' value is not valid. The field parameter must be of type '", typeof(Region).Namespace, ".Region.FieldNameConstants'."));
-			 Array values =  Enum.GetValues(typeof(FieldNameConstants));
             switch( field )
             {
                 // Only a value outside FieldNameConstants falls to the default and yields null.
@@ -702,7 +701,7 @@ namespace Acme.EFExample.EFDAL.Entity
 
             // Deletes from [dbo].[Region] by joining each row to #t on RegionId. A row is removed
             // once even if #t lists its key more than once.
-            sql += "DELETE [" + "Region" + "] FROM [dbo].[" + "Region" + "] INNER JOIN #t ON [dbo].[" + "Region" + "].[" + "RegionId" + "] = " + "#t" + ".[" + "RegionId" + "]" + "\r\n";
+            sql += "DELETE [Region] FROM [dbo].[Region] INNER JOIN #t ON [dbo].[Region].[RegionId] = #t.[RegionId]\r\n";
             // @@rowcount is read right after the DELETE, so the scalar is the number of rows
             // deleted, not the number copied into #t.
             sql += ";select @@rowcount";

@@ -576,7 +576,6 @@ namespace Acme.EFExample.EFDAL.Entity
 			if (field.GetType() != typeof(FieldNameConstants))
 				throw new Exception("The '" + field.GetType().ReflectedType.ToString() + ".FieldNameConstants' value is not valid. The field parameter must be of type 'Acme.EFExample.EFDAL.Entity.SystemUser.FieldNameConstants'.");
 
-			Array x = Enum.GetValues(typeof(FieldNameConstants));
 			switch (field)
 			{
 				case FieldNameConstants.Address:
