@@ -23,7 +23,7 @@ namespace AcmeEFExample.Tests
                     context.AddItem(new Region { Name = _name, SqMiles = i });
                     context.AddItem(new Country { Name = _name + i });
                     context.AddItem(new SystemUser { FirstName = "S" + i, LastName = _name });
-                    context.AddItem(new Customer { FirstName = "Ann" + i, LastName = _name, Code = "C" + i, CompanyName = "Acme", CustomerTypeId = 1, MyInt = i, BirthYear = 1990 });
+                    context.AddItem(new Customer { FirstName = "Ann" + i, LastName = _name, Code = "C" + i, CompanyName = "Acme", CustomerTypeId = (int)CustomerTypeConstants.BigFish, MyInt = i, BirthYear = 1990 });
                 }
                 context.SaveChanges();
             }

@@ -36,7 +36,7 @@ namespace AcmeEFExample.Tests
             using (var d = new EFExampleEntities(new EntityConnection("name=EFExampleEntities")))
             {
                 foreach (var context in new[] { a, b, c, d })
-                    Assert.Equal("BigFish", context.CustomerType.Single(x => x.CustomerTypeId == 1).Name);
+                    Assert.Equal("BigFish", context.CustomerType.Single(x => x.CustomerTypeId == (int)CustomerTypeConstants.BigFish).Name);
             }
         }
 

@@ -22,7 +22,7 @@ namespace AcmeEFExample.Tests
                     context.AddItem(new Region { Name = _name + i, SqMiles = i });
                     context.AddItem(new Country { Name = _name + i });
                     context.AddItem(new SystemUser { FirstName = "F" + i, LastName = _name });
-                    context.AddItem(new Customer { FirstName = "F" + i, LastName = _name, Code = "C" + i, CompanyName = "Acme", CustomerTypeId = 1, MyInt = i });
+                    context.AddItem(new Customer { FirstName = "F" + i, LastName = _name, Code = "C" + i, CompanyName = "Acme", CustomerTypeId = (int)CustomerTypeConstants.BigFish, MyInt = i });
                 }
                 context.SaveChanges();
             }
